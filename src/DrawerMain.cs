@@ -861,7 +861,7 @@ public class DrawerMain : Singleton<DrawerMain> {
             boolCanvasClear = true;
         }
 
-        if (action.action == UndoAction.Paint)
+        if (action.action == UndoAction.Paint || action.action == UndoAction.CreateObject)
         {
             Destroy(action.undoObject);
         }

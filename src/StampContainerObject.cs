@@ -51,7 +51,7 @@ public class StampContainerObject : MonoBehaviour {
 
 	public int SortingOrder
 	{
-		get{ return sortingOrder;}
+		get{ return stamp.SortingOrder;}
 	}
 
 	public string SpriteName
@@ -68,6 +68,7 @@ public class StampContainerObject : MonoBehaviour {
 
 
 		stampImage.sprite = GetSprite(pName);
+		stamp.SortingOrder = pSortingOrder;
 		
 		rectTransform.eulerAngles = new Vector3(0, 0, wasWhole ? pRZ.Value : 0);
 		

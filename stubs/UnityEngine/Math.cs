@@ -257,6 +257,7 @@ namespace UnityEngine
         public static Color magenta { get { return new Color(1, 0, 1, 1); } }
         public static Color black { get { return new Color(0, 0, 0, 1); } }
         public static Color white { get { return new Color(1, 1, 1, 1); } }
+        public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
         public static Color clear { get { return new Color(0, 0, 0, 0); } }
 
         public float grayscale { get { return 0.299f * r + 0.587f * g + 0.114f * b; } }

@@ -1,0 +1,12 @@
+public enum ColoringPageTypes
+{
+    CleanColoringPage,
+    CleanClearPage,
+    CleanMysteryPage,
+    CleanCreatedMandala,
+    CleanLoadedMandala,
+    LoadedColoringPage,
+    LoadedClearPage,
+    LoadedMysteryPage,
+    ColoredLoadedMandala
+}

@@ -1,0 +1,7 @@
+public enum DrawingModes
+{
+    line,
+    fill,
+    stamp,
+    erase
+}

@@ -1,0 +1,5 @@
+public enum StoreMode
+{
+    None,
+    Subscription
+}

@@ -1,0 +1,11 @@
+public enum UndoAction
+{
+    Paint,
+    CreateObject,
+    CreateFloodfillObject,
+    ChangeColorOfObject,
+    MoveObject,
+    RemoveStamp,
+    ChangeStamp,
+    RemoveSymmetryLines
+}

@@ -1,0 +1,9 @@
+public enum sharingMethods
+{
+    General,
+    Facebook,
+    Email,
+    Twitter,
+    Whatsapp,
+    Puzzle
+}
