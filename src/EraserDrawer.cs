@@ -45,6 +45,7 @@ public class EraserDrawer : MonoBehaviour, IDrawer
         currentPoints.Add(touchPosition + new Vector3(-0.001f, 0f, 0f));
         currentPoints.Add(touchPosition);
         currentLine.color = eraserColor;
+        currentLine.drawEnd = 1;
         currentLine.Draw3D();
         eraserLines.Add(currentLine);
 
@@ -60,6 +61,7 @@ public class EraserDrawer : MonoBehaviour, IDrawer
         if (touchPosition == currentPoints[currentPoints.Count - 1])
             return;
         currentPoints.Add(touchPosition);
+        currentLine.drawEnd = currentPoints.Count - 1;
         currentLine.Draw3D();
     }
 

@@ -12,6 +12,9 @@ public class FillDrawer : MonoBehaviour, IDrawer
 
     private List<SpriteRenderer> fillObjects = new List<SpriteRenderer>();
     private int fillCounter;
+    private bool fillPending;
+    private Vector3 pendingTouch;
+    private int pendingSortingOrder;
 
     public string SortingLayer { get; set; }
 
@@ -27,7 +30,15 @@ public class FillDrawer : MonoBehaviour, IDrawer
     {
     }
 
+    // A fill is made when the touch ends; a touch that becomes a pan is cancelled before that.
     public void DrawBegin(Vector3 touchPosition, int sortingOrder)
+    {
+        pendingTouch = touchPosition;
+        pendingSortingOrder = sortingOrder;
+        fillPending = true;
+    }
+
+    private void Fill(Vector3 touchPosition, int sortingOrder)
     {
         Sprite page = coloringPageRenderer.sprite;
         if (page == null)
@@ -88,10 +99,14 @@ public class FillDrawer : MonoBehaviour, IDrawer
 
     public void DrawEnd()
     {
+        if (fillPending)
+            Fill(pendingTouch, pendingSortingOrder);
+        fillPending = false;
     }
 
     public void CancelCurrentDrawingAction()
     {
+        fillPending = false;
     }
 
     public void ClearObjects()

@@ -93,6 +93,12 @@ namespace Vectrosity
             lineColors = new List<Color32>(colors);
         }
 
+        // The colour of segment index: its own from SetColors, else the line colour.
+        public Color32 GetColor(int index)
+        {
+            return lineColors != null && index < lineColors.Count ? lineColors[index] : lineColor;
+        }
+
         public void Draw3D()
         {
             if (destroyed)
