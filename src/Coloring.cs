@@ -55,5 +55,7 @@ public class Coloring : Singleton<Coloring>
         }
 
         DrawerMain.Instance.DrawingEnabled = true;
+        // A page begun: the device reminds the user to come back and finish it.
+        PushNotifier.ScheduleNotificationFinishColoringPage();
     }
 }

@@ -7,7 +7,9 @@ public static class Sharing
 {
     public static void ShareImageTextureOnAndroidWithMethod(string text, Texture2D texture, sharingMethods method)
     {
-        string path = System.IO.Path.Combine(Application.persistentDataPath, "share.png");
+        // In its own folder: a PNG in the data root counts as a saved drawing for the gallery button.
+        string path = System.IO.Path.Combine(Application.persistentDataPath, "share", "share.png");
+        System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
         System.IO.File.WriteAllBytes(path, texture.EncodeToPNG());
 
         AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
