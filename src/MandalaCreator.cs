@@ -30,12 +30,9 @@ public class MandalaCreator : Singleton<MandalaCreator>
 
     public void OpenCreator()
     {
+        Coloring.Instance.OpenColoringPage("", null, ColoringPageTypes.CleanCreatedMandala, null);
         WindowManager.instance.ShowPage("mandalacreator");
-        Coloring.Instance.CurrentType = ColoringPageTypes.CleanCreatedMandala;
-        Coloring.Instance.Name = "";
-        DrawerMain.Instance.ClearCanvas();
         DrawerMain.Instance.ChangeDrawingModeToMandalaCreator(true);
-        DrawerMain.Instance.DrawingEnabled = true;
         ShowHelperLines(true);
         SetOkButtonStatus(false);
     }
@@ -43,6 +40,12 @@ public class MandalaCreator : Singleton<MandalaCreator>
     public void OnOkButton()
     {
         SaveLoad.Instance.SaveCreatedMandala();
+        // The design is saved once: the canvas is cleared so leaving the app saves nothing more,
+        // and the line tool is back for the next page.
+        DrawerMain.Instance.ClearCanvas();
+        DrawerMain.Instance.DrawingEnabled = false;
+        ShowHelperLines(false);
+        WindowManager.instance.ActivateDrawingToolButton("Line", false);
         WindowManager.instance.ShowPage("index");
     }
 

@@ -12,6 +12,11 @@ namespace UnityEngine.Purchasing
             return purchased.Contains(productId);
         }
 
+        internal static void Reset()
+        {
+            purchased.Clear();
+        }
+
         public static void SetPurchasedForTest(string productId)
         {
             purchased.Add(productId);

@@ -228,10 +228,9 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static System.Random random = new System.Random(0);
+        private static System.Random random = new System.Random();
 
         public static float value { get { return (float)random.NextDouble(); } }
-        internal static void Reset() { random = new System.Random(0); }
     }
 
     public static class SystemInfo
