@@ -1,3 +1,4 @@
+using UnityEngine.Purchasing;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -239,6 +240,15 @@ public class SaveIndexTests
         Assert.Null(Coloring.Instance.Name);
         scene.Run("open " + Page);
         Assert.Equal(Page, Coloring.Instance.Name);
+
+        Store.SetPurchasedForTest("premium", true);
+        try
+        {
+            TestScene.Start(data: NewData(600));
+            Assert.True(ColoringPageStore.Instance.IsPremiumBought);
+            Assert.False(Locked("Marlo_Animals_AM8-01"));
+        }
+        finally { Store.SetPurchasedForTest("premium", false); }
 
         scene = TestScene.Start();
         Assert.False(Locked("Marlo_Animals_AM8-01"));

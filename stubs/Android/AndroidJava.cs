@@ -5,7 +5,7 @@ using System.Globalization;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         public static readonly List<string> Log = new List<string>();
 
@@ -33,11 +33,6 @@ namespace UnityEngine
             return Result<T>(text);
         }
 
-        public void CallStatic(string methodName, params object[] args)
-        {
-            Record(CallText(methodName, args));
-        }
-
         public T CallStatic<T>(string methodName, params object[] args)
         {
             string text = CallText(methodName, args);
@@ -50,10 +45,6 @@ namespace UnityEngine
             string text = javaName + "." + fieldName;
             Record(text);
             return Result<T>(text);
-        }
-
-        public void Dispose()
-        {
         }
 
         private protected static void Record(string text)

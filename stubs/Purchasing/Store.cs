@@ -12,14 +12,11 @@ namespace UnityEngine.Purchasing
             return purchased.Contains(productId);
         }
 
-        internal static void Reset()
+        // Only a test's own call sets or withdraws a purchase.
+        public static void SetPurchasedForTest(string productId, bool bought)
         {
-            purchased.Clear();
-        }
-
-        public static void SetPurchasedForTest(string productId)
-        {
-            purchased.Add(productId);
+            if (bought) purchased.Add(productId);
+            else purchased.Remove(productId);
         }
     }
 }

@@ -1,14 +1,11 @@
-// Stand-in for UnityEngine.Events (outside code: the Unity engine): UnityEvent with runtime listeners and
-// persistent (scene-wired) calls, which Instantiate remaps like any reference inside a copied prefab.
+// Stand-in for UnityEngine.Events (outside code: the Unity engine): UnityEvent with persistent (scene-wired)
+// calls, which Instantiate remaps like any reference inside a copied prefab.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
-
     [Serializable]
     public class PersistentCall
     {
@@ -72,32 +69,11 @@ namespace UnityEngine.Events
     }
 
     [Serializable]
-    public class UnityEvent : UnityEventBase
-    {
-        [NonSerialized] private List<UnityAction> listeners = new List<UnityAction>();
-
-        public void AddListener(UnityAction call) { (listeners ??= new List<UnityAction>()).Add(call); }
-        public void RemoveListener(UnityAction call) { listeners?.Remove(call); }
-
-        public void Invoke()
-        {
-            InvokePersistent(new object[0]);
-            if (listeners != null) foreach (UnityAction a in listeners.ToArray()) a();
-        }
-    }
-
-    [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
-        [NonSerialized] private List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-
-        public void AddListener(UnityAction<T0> call) { (listeners ??= new List<UnityAction<T0>>()).Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners?.Remove(call); }
-
         public void Invoke(T0 arg0)
         {
             InvokePersistent(new object[] { arg0 });
-            if (listeners != null) foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0);
         }
     }
 }

@@ -60,8 +60,6 @@ namespace UnityEngine
         public int layer;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -123,21 +121,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components)
-            {
-                if (type.IsInstanceOfType(c)) return c;
-            }
-            return null;
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            T[] all = GetComponentsInChildren<T>(false);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> found = new List<T>();
@@ -188,14 +171,7 @@ namespace UnityEngine
             set { go.name = value; }
         }
 
-        public string tag
-        {
-            get { return go.tag; }
-            set { go.tag = value; }
-        }
-
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
     }
 
     public class Behaviour : Component
@@ -223,7 +199,6 @@ namespace UnityEngine
         [NonSerialized] internal bool started;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
     }
 
     public sealed class Coroutine
@@ -247,7 +222,6 @@ namespace UnityEngine
 
     public sealed class AsyncOperation
     {
-        public bool isDone { get { return true; } }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

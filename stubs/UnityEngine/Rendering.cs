@@ -9,7 +9,7 @@ using StbImageWriteSharp;
 namespace UnityEngine
 {
     public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-    public enum FilterMode { Point, Bilinear, Trilinear }
+    public enum FilterMode { Point, Bilinear }
     public enum TextureWrapMode { Repeat, Clamp }
 
     public class Texture : Object
@@ -162,7 +162,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled { get; set; } = true;
         public string sortingLayerName { get; set; } = "Default";
         public int sortingOrder { get; set; }
     }
@@ -195,7 +194,6 @@ namespace UnityEngine
 
         // World space is screen space here: one unit is one pixel.
         public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
-        public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
 
         public void Render() { }
     }

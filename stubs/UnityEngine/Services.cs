@@ -8,14 +8,14 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsEditor, LinuxPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { WindowsEditor, Android }
 
     public enum SystemLanguage
     {
         Chinese, Dutch, English, French, German, Italian, Portuguese, Russian, Spanish, ChineseSimplified, ChineseTraditional, Unknown
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended, Canceled }
 
     public struct Touch
     {
@@ -208,7 +208,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
     }
 

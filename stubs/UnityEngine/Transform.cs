@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
     public class Transform : Component
     {
         internal Vector3 localPos;
@@ -22,22 +20,10 @@ namespace UnityEngine
             set { localPos = value; }
         }
 
-        public Quaternion localRotation
-        {
-            get { return localRot; }
-            set { localRot = value; }
-        }
-
         public Vector3 localScale
         {
             get { return scale; }
             set { scale = value; }
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get { return localRot.eulerAngles; }
-            set { localRot = Quaternion.Euler(value); }
         }
 
         public Vector3 position
@@ -85,8 +71,6 @@ namespace UnityEngine
             get { return parentTf; }
             set { SetParent(value, true); }
         }
-
-        public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
@@ -159,7 +143,6 @@ namespace UnityEngine
 
         public Vector2 anchorMin { get { return minAnchor; } set { minAnchor = value; } }
         public Vector2 anchorMax { get { return maxAnchor; } set { maxAnchor = value; } }
-        public Vector2 anchoredPosition { get { return anchoredPos; } set { anchoredPos = value; } }
         public Vector2 sizeDelta { get { return size; } set { size = value; } }
         public Vector2 pivot { get { return pivotPoint; } set { pivotPoint = value; } }
 

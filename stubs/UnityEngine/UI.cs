@@ -19,7 +19,6 @@ namespace UnityEngine.UI
 
     public class Text : Graphic
     {
-        public string text = "";
     }
 
     public class Toggle : MonoBehaviour
