@@ -101,20 +101,6 @@ public class ColoringPageThumbnail : MonoBehaviour
         }
     }
 
-    // Deletes this created mandala from the index, or this saved drawing from the gallery.
-    public void OnClickDelete()
-    {
-        activeThumbnail = this;
-        if (isSavedDrawing)
-        {
-            InitColoringpageIndex.instance.DeleteSavedDrawingFromGallery();
-        }
-        else
-        {
-            InitColoringpageIndex.instance.RemoveCreatedMandalaFromGallery();
-        }
-    }
-
     private ColoringPageTypes SavedType()
     {
         if (isCreatedMandala)
