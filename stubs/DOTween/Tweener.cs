@@ -20,24 +20,12 @@ namespace DG.Tweening
             this.target = target;
             this.duration = duration;
             this.apply = apply;
-            if (runner == null || !InScene(runner.gameObject))
+            if (runner == null)
             {
                 running.Clear();
                 runner = new GameObject("[DOTween]").AddComponent<DOTweenComponent>();
             }
             running.Add(this);
-        }
-
-        private static bool InScene(GameObject go)
-        {
-            foreach (GameObject root in Engine.Roots)
-            {
-                if (root == go)
-                {
-                    return true;
-                }
-            }
-            return false;
         }
 
         internal static void UpdateAll(float deltaTime)
