@@ -18,7 +18,8 @@ namespace Vectrosity
         public VectorLine(string name, List<Vector3> points, float width, LineType lineType, Joins joins)
         {
             this.points = points;
-            while (points.Count < points.Capacity)
+            int capacity = points.Count == 0 ? points.Capacity : 0;
+            while (points.Count < capacity)
             {
                 points.Add(Vector3.zero);
             }
