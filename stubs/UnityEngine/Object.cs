@@ -121,6 +121,16 @@ namespace UnityEngine
             return default(T);
         }
 
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
+            foreach (Component c in components)
+            {
+                if (c is T t) found.Add(t);
+            }
+            return found.ToArray();
+        }
+
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> found = new List<T>();
@@ -204,13 +214,16 @@ namespace UnityEngine
     public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
-        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal readonly IEnumerator routine;
         internal int resumeFrame;
         internal float resumeTime;
-        internal Coroutine waitingFor;
         internal bool done;
 
-        internal Coroutine(MonoBehaviour owner) { this.owner = owner; }
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
+        {
+            this.owner = owner;
+            this.routine = routine;
+        }
     }
 
     public sealed class WaitForSeconds

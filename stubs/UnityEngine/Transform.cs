@@ -12,8 +12,6 @@ namespace UnityEngine
         [System.NonSerialized] private Transform parentTf;
         internal readonly List<Transform> children = new List<Transform>();
 
-        public Transform transform { get { return this; } }
-
         public virtual Vector3 localPosition
         {
             get { return localPos; }
@@ -126,7 +124,6 @@ namespace UnityEngine
             List<Transform> s = Siblings();
             s.Remove(this);
             s.Insert(Mathf.Clamp(index, 0, s.Count), this);
-            Engine.SyncRoots(s, parentTf);
         }
 
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
