@@ -901,6 +901,7 @@ public class DrawerMain : Singleton<DrawerMain> {
             stamp.SetStampContainerPosition(action.prevPosition);
             action.undoObject.transform.localScale = action.stampContainerScale;
             rect.sizeDelta = action.stampContainerSize;
+            stamp.TemporaryWidth = action.stampContainerSize.x * action.stampContainerScale.x;
             stamp.gameObject.transform.localScale = action.flipXY;
             rect.eulerAngles = new Vector3(0, 0,action.prevRotationZ);
             stamp.SortingOrder = action.sortingOrder;

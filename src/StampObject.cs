@@ -102,6 +102,7 @@ public class StampObject : MonoBehaviour
     [SerializeField]
     private float maxHeight;
     private float temporaryWidth;
+    public float TemporaryWidth { set { temporaryWidth = value; } }
 
     /// <summary>
     /// Left, bottom, right, top in screen pixels; it is recomputed from the zoom container in

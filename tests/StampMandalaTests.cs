@@ -9,9 +9,9 @@ using Xunit;
 // Issue 6 (stamps) and issue 7 (mandala creator), through the scene as the example builds it.
 public class StampMandalaTests
 {
-    // Stamp tool on, then stamp2 pressed, left upward and dragged onto the canvas at 500,1000.
+    // Stamp tool on, then stamp2 pressed, left gradually over its top (y 220) and dragged onto the canvas at 500,1000.
     private const string DragStamp2 = "open Marlo_Venter_MandalaC1-01\ncall WindowManager ActivateDrawingToolButton Stamp false\n"
-        + "down 400 120\nmove 400 400\nmove 400 800\nmove 500 1000\nup 500 1000\n";
+        + "down 400 120\nmove 400 200\nmove 400 235\nmove 400 300\nmove 400 800\nmove 500 1000\nup 500 1000\n";
     // Tap on empty canvas (ends edit mode), tap again (places stamp2 at 800,1500), tap (ends edit mode).
     private const string PlaceSecond = "down 800 1500\nup 800 1500\ndown 800 1500\nup 800 1500\ndown 800 1500\nup 800 1500\nframes 20\n";
 
@@ -122,6 +122,40 @@ public class StampMandalaTests
         Assert.Equal("stamp3", stamp.GetComponent<StampContainerObject>().SpriteName);
         At(stamp, 540, 960);
         Assert.False(Scene.Find("StampBar").activeSelf);
+        Assert.True(Scene.Find("ToolBar").activeInHierarchy && Scene.Find("ColorBar").activeInHierarchy);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void AStampFollowsThePageUnderZoomAndIsSavedAtItsPagePoint()
+    {
+        Scene scene = TestScene.Start();
+        scene.Run(DragStamp2);
+        GameObject a = Stamps()[0];
+        RectTransform handle = (RectTransform)a.transform.GetChild(0).GetChild(0);
+        float handleSize = handle.sizeDelta.x * handle.lossyScale.x;
+        // x2 about 510,1200: the page point under 500,1000 goes to 490,800.
+        scene.Run("touch2 500 1200 520 1200\ntouch2 490 1200 530 1200\nrelease");
+        At(a, 490, 800);
+        Assert.Equal(384f, a.GetComponent<RectTransform>().sizeDelta.x * a.transform.lossyScale.x, 1);
+        Assert.Equal(handleSize, handle.sizeDelta.x * handle.lossyScale.x, 1);
+
+        // Placed at x2 on screen 800,1500 (the zoom ended edit mode): page point 655,1350.
+        scene.Run("down 800 1500\nup 800 1500\ncall SaveLoad SaveTotalDrawing");
+        string xml = File.ReadAllText(Path.Combine(Application.persistentDataPath, Coloring.Instance.Name + ".xml"));
+        Assert.Contains("<posX>655</posX>\n    <posY>1350</posY>\n    <width>192</width>", xml.Replace("\r", ""));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void AnUndoneResizeLastsThroughTheSave()
+    {
+        Scene scene = TestScene.Start();
+        // Out of edit mode and back in (one snapshot), then a corner handle drags it larger.
+        scene.Run(DragStamp2 + "down 800 1500\nup 800 1500\ndown 500 1000\nup 500 1000\ndown 596 1096\nmove 600 1100\nmove 660 1170\nup 660 1170");
+        Assert.True(Stamps()[0].GetComponent<RectTransform>().sizeDelta.x > 300);
+        scene.Run("call DrawerMain UndoLastDraw\ncall SaveLoad SaveTotalDrawing");
+        Assert.Contains("<width>192</width>", File.ReadAllText(Path.Combine(Application.persistentDataPath, Coloring.Instance.Name + ".xml")));
         Assert.Empty(Engine.Errors);
     }
 
