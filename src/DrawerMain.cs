@@ -154,6 +154,7 @@ public class DrawerMain : Singleton<DrawerMain> {
     {
 
         activeDrawer = drawerSolidLine;
+        prevDrawer = drawerSolidLine;
         activeDrawingMode = DrawingModes.line;
 
         drawerFloodfill.AppStart();
@@ -586,6 +587,8 @@ public class DrawerMain : Singleton<DrawerMain> {
     void cancelCurrentDrawingAction()
     {
         activeDrawer.CancelCurrentDrawingAction();
+        // The cancelled stroke takes back the undo entry it pushed when it began.
+        undoStack.Pop();
 
         boolDrawing = false;
         boolBeginFired = false;

@@ -27,6 +27,7 @@ public class WindowManager : MonoBehaviour
     [SerializeField]
     private GameObject galleryButton;
 
+    [SerializeField]
     private string activePage = string.Empty;
     private bool stampScrollExampleShown = false;
 

@@ -53,6 +53,12 @@ public class DrawingTests
             Assert.Contains(touch, line.points3.Take(line.drawEnd + 1));
         Assert.Equal((new Color32(0, 0, 255, 255), 13f, 1), (line.color, line.lineWidth, Line("MyLine-1").drawEnd));
         Assert.True(Order("MyLine-1") > Order("MyLine-0"));
+
+        // A straight stroke stays straight: 11 points in 20 px steps, 4 segments between each.
+        scene.Run("down 200 1000\n" + string.Concat(Enumerable.Range(1, 11).Select(i => "move " + (200 + 20 * i) + " 1000\n")) + "up 420 1000");
+        VectorLine straight = LastLine();
+        Assert.Equal(40, straight.drawEnd);
+        Assert.All(straight.points3.Take(41), p => Assert.InRange(p.y, 999f, 1001f));
         Assert.Empty(Engine.Errors);
     }
 
@@ -60,7 +66,7 @@ public class DrawingTests
     public void AColourButtonColoursStrokesToolsBarAndHistory()
     {
         Scene scene = TestScene.Start();
-        scene.Run("open " + Page + "\ncall DrawerMain ChangeCurColor Color1\n" + Stroke + "down 300 1000\nmove 500 1100\nup 500 1100");
+        scene.Run("open " + Page + "\ncall DrawerMain ChangeDrawingModeToEraser true\ncall DrawerMain ChangeCurColor Color1\n" + Stroke + "down 300 1000\nmove 500 1100\nup 500 1100");
 
         Color red = new Color(1, 0, 0);
         Assert.Equal(new Color32(255, 0, 0, 255), Line("MyLine-1").color);
@@ -116,7 +122,7 @@ public class DrawingTests
         Assert.True(ZoomContainer.Instance.Zooming);
         scene.Run("release");
         Assert.False(ZoomContainer.Instance.Zooming);
-        Assert.Equal((new Vector3(2, 2, 2), new Vector3(630, 1460, 0), 2), (zoom.localScale, zoom.position, changes));
+        Assert.Equal((new Vector3(2, 2, 2), new Vector3(630, 1460, 0), 3), (zoom.localScale, zoom.position, changes));
         Assert.Equal(new Vector3(-450, -1100, 0), Scene.Find("MyLine-0").transform.position);
 
         scene.Run("call ZoomContainer ResetZoom\ndown 400 1200\nmove 450 1250\nmove 500 1300\ntouch2 500 1300 600 1300\ntouch2 450 1300 650 1300\nrelease");
@@ -126,6 +132,21 @@ public class DrawingTests
         scene.Run("call ZoomContainer ResetZoom\ncall DrawerMain ChangeDrawingModeToFill true\ndown 500 1000\nmove 550 1050\nmove 600 1100\nmove 700 1200\nup 700 1200");
         Assert.Equal(new Vector3(640, 1380, 0), zoom.position);
         Assert.Null(Scene.Find("Floodfill-0"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void AStrokeCancelledByASecondFingerLeavesNoUndoStep()
+    {
+        Scene scene = TestScene.Start();
+        const string Cancelled = "down 300 1000\nmove 400 1050\nmove 500 1100\ntouch2 500 1100 700 1100\nrelease\n";
+        scene.Run("open " + Page + "\n" + Stroke + Cancelled + Undo);
+        Assert.Null(Scene.Find("MyLine-0"));
+
+        scene.Run("call MandalaCreator OpenCreator\ndown 560 1300\nmove 580 1320\nmove 640 1360\nup 640 1360\n" + Cancelled + Undo);
+        Assert.False(Scene.Find("DiamondMandalaLine-0-0").activeSelf || Scene.Find("MandalaOkButton").activeSelf);
+        scene.Run("down 400 1000\nmove 420 1020\nmove 450 1100\nup 450 1100\n" + Undo + Undo);
+        Assert.Equal(0, Scene.UndoCount());
         Assert.Empty(Engine.Errors);
     }
 
