@@ -846,8 +846,7 @@ public class InitColoringpageIndex : Singleton<InitColoringpageIndex>
     {
         string name = ColoringPageThumbnail.activeThumbnail.ColoringPageName;
         // The three image deletions share one try, so a failure on one skips the deletions after
-        // it. The xml deletion below runs outside the try, so any failure it raises reaches the
-        // caller.
+        // it. The xml deletion has its own try, as a legacy drawing keeps its stamps in a .csl.
         try
         {
             //We use try here because when we are going to move saved drawings to other folder, some files may not exists.            
@@ -858,7 +857,13 @@ public class InitColoringpageIndex : Singleton<InitColoringpageIndex>
         catch
         {
         }
-        UnifiedIO.File.Delete(name + ".xml");
+        try
+        {
+            UnifiedIO.File.Delete(name + ".xml");
+        }
+        catch
+        {
+        }
         ColoringPageThumbnail.activeThumbnail.gameObject.SetActive(false);
         setStatusGalleryButton(); //Check if we must hide the gallery button.
         // A tiny change to the scroll position makes the content size fitter re-layout after the
@@ -882,7 +887,7 @@ public class InitColoringpageIndex : Singleton<InitColoringpageIndex>
     private static void setStatusGalleryButton()
     {
         bool isEmpty = true;
-        // The gallery button is hidden only if none of the three directories holds an entry ending
+        // The gallery button is hidden only if none of the four directories holds an entry ending
         // in "png", checked case-insensitively. Each later directory is scanned only while nothing
         // has been found. Entry paths shorter than 3 characters would make Substring throw.
         string[] entries = Directory.GetFileSystemEntries(MonkeysPath.SavingDataPath);
@@ -910,7 +915,7 @@ public class InitColoringpageIndex : Singleton<InitColoringpageIndex>
           
         if (isEmpty)
         {
-            entries = Directory.GetFileSystemEntries(MonkeysPath.SavingDataPath + "/" + Singleton<SaveLoad>.Instance.SubDirectoryClear);
+            entries = Directory.GetFileSystemEntries(MonkeysPath.SavingDataPath + "/" + Singleton<SaveLoad>.Instance.SubDirectoryClear).Concat(Directory.GetFileSystemEntries(MonkeysPath.SavingDataPath + "/" + Singleton<SaveLoad>.Instance.SubDirectoryMystery)).ToArray();
             foreach (string path in entries)
             {
                 if (path.Substring(path.Length - 3).ToLower() == "png")

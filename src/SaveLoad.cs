@@ -158,9 +158,9 @@ public class SaveLoad : Singleton<SaveLoad> {
 		if (pauseStatus && !DrawerMain.Instance.BoolCanvasClear && !AdvertisingManager.Instance.BusyWithInterstitial && WindowManager.instance.ActivePage!="mandalacreator") {
 
 			SaveTotalDrawing ();
-			PopupManager.instance.ShowWait (false);
 
 		}
+		PopupManager.instance.ShowWait (false);
 	}
 
 	public  void SaveTotalDrawing() {		

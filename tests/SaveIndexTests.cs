@@ -117,6 +117,11 @@ public class SaveIndexTests
         Assert.Equal(new Vector2(300, 900), (Vector2)second.transform.position);
         Assert.Equal((150f, 30f), (second.Width, Mathf.Round(second.RotZ)));
         Assert.True(second.Stamp.FlipX < 0 && first.Stamp.FlipX > 0);
+
+        // A legacy drawing has no .xml to delete: its images go all the same.
+        scene.Run("call InitColoringpageIndex DeleteSavedDrawingFromGallery");
+        Assert.Empty(Files(data, "legacy_*.png"));
+        Assert.False(Thumb("legacy").gameObject.activeSelf);
         Assert.Empty(Engine.Errors);
     }
 
@@ -130,18 +135,22 @@ public class SaveIndexTests
         File.Delete(Path.Combine(data, page + "_share.png"));
         scene.Run("open clear\n" + Stroke + Save);
         string clear = Coloring.Instance.Name;
+        scene.Run("open mystery\n" + Stroke + Save);
+        string mystery = Coloring.Instance.Name;
         scene.Run(Creator + "call MandalaCreator OnOkButton");
         string design = Path.ChangeExtension(Files(data, "mandala_*.png").First(f => !f.Contains("_thumb")), null).Substring(data.Length + 1);
 
         scene = TestScene.Start(data: data);
         scene.Run(Gallery);
         List<ColoringPageThumbnail> thumbs = Thumbs("SavedDrawingsLayoutGroup");
-        Assert.Equal(new[] { clear, page }, thumbs.Select(t => t.ColoringPageName));
-        Assert.Equal(new[] { true, false }, thumbs.Select(t => t.transform.Find("share").gameObject.activeSelf));
+        Assert.Equal(new[] { mystery, clear, page }, thumbs.Select(t => t.ColoringPageName));
+        Assert.Equal(new[] { true, true, false }, thumbs.Select(t => t.transform.Find("share").gameObject.activeSelf));
 
         scene.Run("open " + page + "\ncall InitColoringpageIndex DeleteSavedDrawingFromGallery");
         Assert.Empty(Files(data, Path.GetFileName(page) + "*.png"));
         scene.Run("open " + clear + "\ncall InitColoringpageIndex DeleteSavedDrawingFromGallery");
+        Assert.True(Scene.Find("GalleryButton").activeSelf); // the mystery drawing is left
+        scene.Run("open " + mystery + "\ncall InitColoringpageIndex DeleteSavedDrawingFromGallery");
         Assert.Empty(Thumbs("SavedDrawingsLayoutGroup"));
         Assert.False(Scene.Find("GalleryButton").activeSelf);
 
@@ -166,6 +175,11 @@ public class SaveIndexTests
         Assert.Equal(SaveLoad.Instance.sharingTexture.width, sent.width);
         scene.Run("call SaveLoad ShareOnNextFrame puzzle\nframes 1");
         Assert.EndsWith("startActivity(android.content.Intent.createChooser(android.content.Intent, \"Share\"))", AndroidJavaObject.Log.Last());
+
+        // Back from sharing a page with nothing to save: the wait panel is gone and strokes draw.
+        scene.Run("open " + Page + "\ncall SaveLoad ShareOnNextFrame whatsapp\nframes 2\npause\n" + Stroke);
+        Assert.False(Scene.Find("WaitPanel").activeSelf);
+        Assert.NotNull(Scene.Find("MyLine-1"));
         Assert.Empty(Engine.Errors);
     }
 
