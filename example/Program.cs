@@ -29,6 +29,11 @@ public static class Program
                     return 2;
             }
         }
+        if (!Enum.IsDefined(typeof(SystemLanguage), language))
+        {
+            Console.Error.WriteLine("unknown language " + language);
+            return 2;
+        }
         Scene scene = Scene.Start(data, resources, width, height, dpi, (SystemLanguage)Enum.Parse(typeof(SystemLanguage), language));
         string line;
         while ((line = Console.ReadLine()) != null)

@@ -246,10 +246,12 @@ public class SaveIndexTests
         Directory.CreateDirectory(Path.Combine(data, "createdMandala"));
         File.Copy(Path.Combine(Res, "Stampsheet", "stamp1.png"), Path.Combine(data, "createdMandala", "mandala_1_thumb.png"));
         Scene scene = TestScene.Start(data: data);
-        Assert.False(ColoringPageStore.Instance.IsPremiumBought);
         Assert.True(Locked("Marlo_Animals_AM8-01"));
         Assert.False(Locked(Page)); // in unlockedColoringPages
         Assert.False(Locked("createdMandala/mandala_1"));
+        // No button of the app writes the lock, the store mode or the first-start day.
+        foreach (string call in new[] { "InitColoringpageIndex LockAllColoringPages false", "ColoringPageThumbnail IsLocked false", "DayTool FirstAppStartDay 999999", "ColoringPageStore DecideActiveStoreMode" })
+            Assert.Throws<ArgumentException>(() => scene.Run("call " + call));
         scene.Run("open Marlo_Animals_AM8-01");
         Assert.Null(Coloring.Instance.Name);
         scene.Run("open " + Page);
@@ -266,7 +268,7 @@ public class SaveIndexTests
 
         scene = TestScene.Start();
         Assert.False(Locked("Marlo_Animals_AM8-01"));
-        scene.Run("call InitColoringpageIndex LockAllColoringPages true");
+        InitColoringpageIndex.Instance.LockAllColoringPages(true);
         Assert.True(Locked("Marlo_Animals_AM8-01"));
         Assert.Empty(Engine.Errors);
     }

@@ -195,13 +195,15 @@ namespace UnityEngine
         public static float GetFloat(string key)
         {
             string v;
-            return Values().TryGetValue(key, out v) ? float.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : 0f;
+            float f;
+            return Values().TryGetValue(key, out v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f) ? f : 0f;
         }
 
         public static int GetInt(string key)
         {
             string v;
-            return Values().TryGetValue(key, out v) ? int.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : 0;
+            int i;
+            return Values().TryGetValue(key, out v) && int.TryParse(v, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out i) ? i : 0;
         }
     }
 
