@@ -6,9 +6,6 @@ using UnityEngine;
 /// </summary>
 public class ZoomContainer : Singleton<ZoomContainer>
 {
-    [SerializeField] private float minZoom = 1f;
-    [SerializeField] private float maxZoom = 4f;
-
     public event System.Action OnZoomChanged;
 
     public bool Zooming { get; set; }
@@ -38,7 +35,7 @@ public class ZoomContainer : Singleton<ZoomContainer>
 
     public void Zoom(Vector2 touch0, Vector2 touch1)
     {
-        float scale = Mathf.Clamp(multitouchStartScale * (touch0 - touch1).magnitude / multitouchStartDistance, minZoom, maxZoom);
+        float scale = multitouchStartScale * (touch0 - touch1).magnitude / multitouchStartDistance;
         Vector2 centre = (touch0 + touch1) / 2f;
         // The container point that was under the start centre stays under the current centre.
         Vector2 startOffset = (Vector2)multitouchStartPosition - multitouchStartCentre;

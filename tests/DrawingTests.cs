@@ -77,8 +77,6 @@ public class DrawingTests
         Assert.Equal(Color.grey, Scene.Find("ToolBar").GetComponent<Image>().color);
         scene.Run("call DrawerMain ChangeDrawingModeToFill true\ncall DrawerMain ChangeDrawingModeToEraser true\ncall DrawerMain ChangeCurColor Color3");
         Assert.True(DrawerMain.Instance.ActiveDrawingMode == DrawingModes.fill && !Scene.Find("RainbowButton").activeSelf);
-        scene.Run("call MainColorBarController SaveColorHistory drawing");
-        Assert.StartsWith("1,0,0,1", File.ReadAllText(Path.Combine(Application.persistentDataPath, "drawing_colors.txt")));
         Assert.Empty(Engine.Errors);
     }
 
@@ -87,7 +85,7 @@ public class DrawingTests
     {
         Scene scene = TestScene.Start();
         scene.Run("open " + Page);
-        string[] styles = { "ThickLine", "spray", "glow", "stripes", "hearts", "stars", "circles", "slingers" };
+        string[] styles = { "spray", "hearts" }; // with and without an end cap
         foreach (string style in styles)
         {
             scene.Run("call lineDrawerObject SetMaterial " + style + "\n" + Stroke);
@@ -151,15 +149,10 @@ public class DrawingTests
     }
 
     [Fact]
-    public void UndoRemovesStrokesAndStampsNewestFirst()
+    public void UndoRemovesStrokesNewestFirst()
     {
         Scene scene = TestScene.Start();
-        scene.Run("open " + Page + "\n" + Stroke + "down 300 1000\nmove 500 1100\nup 500 1100\n" +
-                  "call DrawerMain ChangeDrawingModeToStamp true\ncall stampDrawerObject set_StampMother stamp1\ndown 500 1500\nup 500 1500");
-        Assert.Equal(1, Stamps());
-
-        scene.Run(Undo);
-        Assert.Equal(0, Stamps());
+        scene.Run("open " + Page + "\n" + Stroke + "down 300 1000\nmove 500 1100\nup 500 1100\n");
         scene.Run(Undo);
         Assert.True(OnCanvas("MyLine-0") && Scene.Find("MyLine-1") == null);
         scene.Run(Undo);

@@ -1,22 +1,10 @@
 using UnityEngine;
 using Xunit;
 
-// Rules the drawing jobs rest on: zoom limits and the colour history's size and order.
+// Rules the drawing jobs rest on: the colour history's size and order.
 public class RulesTests
 {
     private const string Page = "Marlo_Venter_MandalaC1-01";
-
-    [Fact]
-    public void ZoomStaysBetweenItsLimits()
-    {
-        Scene scene = TestScene.Start();
-        Transform zoom = ZoomContainer.Instance.transform;
-        scene.Run("open " + Page + "\ntouch2 500 1200 520 1200\ntouch2 100 1200 1000 1200\nrelease");
-        Assert.Equal(4f, zoom.localScale.x);
-        scene.Run("touch2 100 1200 1000 1200\ntouch2 500 1200 520 1200\nrelease");
-        Assert.Equal(1f, zoom.localScale.x);
-        Assert.Empty(Engine.Errors);
-    }
 
     [Fact]
     public void ColourHistoryKeepsTheNewestEightOnce()

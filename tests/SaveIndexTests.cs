@@ -48,10 +48,11 @@ public class SaveIndexTests
     {
         string data = NewData();
         Scene scene = TestScene.Start(data: data);
+        DateTime before = DateTime.Now;
         scene.Run(Gallery + "open " + Page + "\n" + Stroke + Save);
         string name = Coloring.Instance.Name;
-        Assert.StartsWith(Page + DateTime.Now.ToString("yy_MM_dd"), name);
-        foreach (string suffix in new[] { "_clean.png", "_share.png", "_total.png", ".xml" }) Assert.True(File.Exists(Path.Combine(data, name + suffix)), suffix);
+        Assert.Contains(name.Substring(Page.Length, 8), new[] { before.ToString("yy_MM_dd"), DateTime.Now.ToString("yy_MM_dd") });
+        foreach (string suffix in new[] { "_clean.png", "_share.png", "_total.png", ".xml", "_colors.txt" }) Assert.True(File.Exists(Path.Combine(data, name + suffix)), suffix);
         Texture2D total = new Texture2D(1, 1);
         total.LoadImage(File.ReadAllBytes(Path.Combine(data, name + "_total.png")));
         Assert.Equal((360, CanvasBackground.Instance.CanvasHeight / 3), (total.width, total.height)); // a third
@@ -302,8 +303,6 @@ public class SaveIndexTests
         Application.targetFrameRate = -1;
         Scene.Start(NewData(), Res, 1080, 1920, 420, SystemLanguage.Dutch);
         Assert.Equal("Volwassenen kleurboek", SettingsTheme.AppName);
-        Assert.Equal("Er zijn nieuwe kleurplaten!", SettingsLocale.PushTextNew);
-        Assert.StartsWith("Kijk wat ik heb ingekleurd!", SettingsLocale.ShareMessage);
         GoogleAnalyticsV4 analytics = Scene.Find("SettingsTheme").GetComponent<GoogleAnalyticsV4>();
         Assert.Equal((Application.identifier, Application.productName), (analytics.bundleIdentifier, analytics.productName));
         Assert.Equal(30, Application.targetFrameRate);

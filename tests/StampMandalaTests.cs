@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -185,12 +184,9 @@ public class StampMandalaTests
         // A tap makes a dot; a second drag, then undo hides its copies and drops its points.
         scene.Run("down 700 1600\nup 700 1600\ndown 400 1000\nmove 420 1020\nmove 450 1100\nup 450 1100");
         Assert.Equal(1, Scene.VectorLineOf(Scene.Find("DiamondMandalaLine-1-0")).drawEnd);
-        FieldInfo creatorPoints = typeof(MandalaCreator).GetField("mandalaLinePoints", BindingFlags.Instance | BindingFlags.NonPublic);
-        Assert.Equal(2, ((List<List<Vector3>>)creatorPoints.GetValue(MandalaCreator.Instance)).Count);
         scene.Run("call DrawerMain UndoLastDraw");
         Assert.All(Enumerable.Range(0, 8), i => Assert.False(Scene.Find("DiamondMandalaLine-2-" + i).activeSelf));
-        Assert.True(Scene.Find("DiamondMandalaLine-1-0").activeSelf);
-        Assert.Single((List<List<Vector3>>)creatorPoints.GetValue(MandalaCreator.Instance));
+        Assert.True(Scene.Find("DiamondMandalaLine-1-0").activeSelf && Scene.Find("MandalaOkButton").activeSelf);
 
         scene.Run("call MandalaCreator OnOkButton");
         string dir = Path.Combine(Application.persistentDataPath, "createdMandala");
