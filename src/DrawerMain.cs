@@ -587,8 +587,10 @@ public class DrawerMain : Singleton<DrawerMain> {
     void cancelCurrentDrawingAction()
     {
         activeDrawer.CancelCurrentDrawingAction();
-        // The cancelled stroke takes back the undo entry it pushed when it began.
-        undoStack.Pop();
+        // A cancelled stroke takes back the undo entry it pushed when it began; a fill pushes none
+        // before its touch ends.
+        if (activeDrawer != drawerFloodfill)
+            undoStack.Pop();
 
         boolDrawing = false;
         boolBeginFired = false;

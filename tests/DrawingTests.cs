@@ -128,7 +128,7 @@ public class DrawingTests
         Assert.Equal((new Vector3(2, 2, 2), new Vector3(530, 1260, 0)), (zoom.localScale, zoom.position));
 
         scene.Run("call ZoomContainer ResetZoom\ncall DrawerMain ChangeDrawingModeToFill true\ndown 500 1000\nmove 550 1050\nmove 600 1100\nmove 700 1200\nup 700 1200");
-        Assert.Equal(new Vector3(640, 1380, 0), zoom.position);
+        Assert.Equal((new Vector3(640, 1380, 0), 1), (zoom.position, Scene.UndoCount()));
         Assert.Null(Scene.Find("Floodfill-0"));
         Assert.Empty(Engine.Errors);
     }
