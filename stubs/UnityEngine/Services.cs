@@ -15,7 +15,7 @@ namespace UnityEngine
         Chinese, Dutch, English, French, German, Italian, Portuguese, Russian, Spanish, ChineseSimplified, ChineseTraditional, Unknown
     }
 
-    public enum TouchPhase { Began, Moved, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch
     {
