@@ -401,11 +401,12 @@ public class DrawerMain : Singleton<DrawerMain> {
 
         #region Kind of touch - solid or dotted line drawing
 
-        // Distance is measured only until drawing or dragging begins; after that it keeps its last
-        // value for later threshold checks.
+        // Distance and time since the touch began are measured only until drawing or dragging
+        // begins; after that they keep their last values for later threshold checks.
         if (boolBeginFired && !boolDrawing && !boolDragging)
         {
             distance = (touchBeginPosition - touchPosition).magnitude;
+            timeSinceStartTouch = Time.realtimeSinceStartup - timeStartTouch;
         }
 
         // A touch becomes a stroke only after moving more than height/80 and only if it did not

@@ -108,7 +108,7 @@ public class DrawingTests
     }
 
     [Fact]
-    public void TwoFingersZoomAStartedStrokeBecomesAZoomAndAFillDragPans()
+    public void TwoFingersZoomAStartedStrokeBecomesAZoomAndAFillOrHeldDragPans()
     {
         Scene scene = TestScene.Start();
         scene.Run("open " + Page + "\n" + Stroke);
@@ -126,6 +126,10 @@ public class DrawingTests
         scene.Run("call ZoomContainer ResetZoom\ndown 400 1200\nmove 450 1250\nmove 500 1300\ntouch2 500 1300 600 1300\ntouch2 450 1300 650 1300\nrelease");
         Assert.False(OnCanvas("MyLine-1"));
         Assert.Equal((new Vector3(2, 2, 2), new Vector3(530, 1260, 0)), (zoom.localScale, zoom.position));
+
+        // A line-mode finger held still past the multi-touch window pans instead of drawing.
+        scene.Run("call ZoomContainer ResetZoom\ndown 300 1200\nframes 12\nmove 310 1200\nmove 400 1200\nmove 500 1200\nup 500 1200");
+        Assert.Equal((new Vector3(740, 1280, 0), 1), (zoom.position, Scene.UndoCount()));
 
         scene.Run("call ZoomContainer ResetZoom\ncall DrawerMain ChangeDrawingModeToFill true\ndown 500 1000\nmove 550 1050\nmove 600 1100\nmove 700 1200\nup 700 1200");
         Assert.Equal((new Vector3(640, 1380, 0), 1), (zoom.position, Scene.UndoCount()));
