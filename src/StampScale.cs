@@ -47,7 +47,7 @@ public class StampSelectionButton : MonoBehaviour, IPointerExitHandler, IPointer
 
     public void OnPointerUp(PointerEventData eventData)
     {
-
+        buttonTouched = false;
     }
 
     public void OnPointerExit(PointerEventData eventData)

@@ -30,6 +30,10 @@ public class StampMandalaTests
     public void PickAndPlace()
     {
         Scene scene = TestScene.Start();
+        // A tap on stamp1 picks nothing, and a later drag from beside it out over its top does not either.
+        scene.Run("open Marlo_Venter_MandalaC1-01\ncall WindowManager ActivateDrawingToolButton Stamp false\ndown 150 120\nup 150 120\n"
+            + "down 275 120\nmove 150 150\nmove 150 300\nmove 150 800\nmove 500 1000\nup 500 1000");
+        Assert.Empty(Stamps());
         scene.Run(DragStamp2);
         Assert.True(Scene.Find("stamp2").GetComponent<Toggle>().isOn);
         GameObject a = Assert.Single(Stamps());
