@@ -246,7 +246,7 @@ public class StampObject : MonoBehaviour
     //gets the distance from the touch point to the stamp in screenCoordinate space
     private Vector2 GetVectorFromStampToMouse()
     {
-        Vector3 tempDistVec = (Input.mousePosition - Camera.main.WorldToScreenPoint(stampContainer.transform.position));
+        Vector3 tempDistVec = (Input.mousePosition - stampContainer.transform.position);
         return new Vector2(tempDistVec.x, tempDistVec.y);
     }
 

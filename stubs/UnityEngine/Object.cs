@@ -99,8 +99,6 @@ namespace UnityEngine
             if (was != activeInHierarchy) Engine.ActivationChanged(this, !was);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type type)

@@ -179,22 +179,6 @@ namespace UnityEngine
         public RenderTexture targetTexture { get; set; }
         public int cullingMask { get; set; } = -1;
 
-        public static Camera main
-        {
-            get
-            {
-                foreach (GameObject go in Engine.SceneObjects(false))
-                {
-                    Camera c = go.GetComponent<Camera>();
-                    if (c != null && go.CompareTag("MainCamera")) return c;
-                }
-                return null;
-            }
-        }
-
-        // World space is screen space here: one unit is one pixel.
-        public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
-
         public void Render() { }
     }
 }
