@@ -512,9 +512,9 @@ public class InitColoringpageIndex : Singleton<InitColoringpageIndex>
         foreach (UnityEngine.Object TexureListResources in coloringPageResources)
         {
             // On screens shorter than smallScreenHeight, the list stops growing at
-            // maxColoringPagesOnSmallScreenHeight. The cap is only checked for equality in this
-            // loop, so the sorted pages above can already exceed it.
-            if (listColoringPageResources.Count == SettingsTheme.maxColoringPagesOnSmallScreenHeight && SettingsTheme.smallScreenHeight > Screen.height)
+            // maxColoringPagesOnSmallScreenHeight. The cap is only checked in this loop, so the
+            // sorted pages above can already exceed it.
+            if (listColoringPageResources.Count >= SettingsTheme.maxColoringPagesOnSmallScreenHeight && SettingsTheme.smallScreenHeight > Screen.height)
             {
                 break;
             }

@@ -702,15 +702,17 @@ public class SaveLoad : Singleton<SaveLoad> {
 			Stream stream = UnifiedIO.File.GetReadStream (filenaam + ext);
 
 			//read the list of stamps in the xml file to the pStampObjects list
-			if (ext == ".xml") {
-				XmlSerializer serial = new XmlSerializer (pStampObjects.GetType ());
-				pStampObjects = serial.Deserialize (stream) as List<StampSaveObject>;
-			} else if (ext == ".csl") {
-				BinaryFormatter bFormatter = new BinaryFormatter ();
-				pStampObjects = bFormatter.Deserialize (stream) as List<StampSaveObject>;
+			try {
+				if (ext == ".xml") {
+					XmlSerializer serial = new XmlSerializer (pStampObjects.GetType ());
+					pStampObjects = serial.Deserialize (stream) as List<StampSaveObject>;
+				} else if (ext == ".csl") {
+					BinaryFormatter bFormatter = new BinaryFormatter ();
+					pStampObjects = bFormatter.Deserialize (stream) as List<StampSaveObject>;
+				}
+			} finally {
+				stream.Close ();
 			}
-
-			stream.Close ();
 
 			//Activate load mode. Otherwise ALL the stamps that are drawn will become activeincase stampmode is active
 			ToggleStampBar(true);

@@ -173,8 +173,11 @@ public class StampManager : Singleton<StampManager>
 
     public void InstantiateStamp(Sprite sourceSprite, Vector2 position)
     {
+        // A swallowed request creates no stamp, so the selected one must not be moved either.
+        bool swallowed = doNotAllowInstantiating;
         InstantiateStamp(sourceSprite);
-        this.SetPosition(position);
+        if (!swallowed)
+            this.SetPosition(position);
     }
 
     /// <summary>
