@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Vectrosity;
 using Xunit;
 
-// Issues 4 and 5: lines, colours, line styles, pan and zoom, undo, clear, fill and eraser.
+// Lines, colours, line styles, pan and zoom, undo, clear, fill and eraser.
 public class DrawingTests
 {
     private const string Page = "Marlo_Venter_MandalaC1-01";

@@ -11,7 +11,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-// Issues 8 and 9: save, load, gallery, share; index, days, premium lock, notifications, settings.
+// Save, load, gallery, share; index, days, premium lock, notifications, settings.
 public class SaveIndexTests
 {
     const string Page = "Marlo_Venter_MandalaC1-01";

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 6 (stamps) and issue 7 (mandala creator), through the scene as the example builds it.
+// Stamps and the mandala creator, through the scene as the example builds it.
 public class StampMandalaTests
 {
     // Stamp tool on, then stamp2 pressed, left gradually over its top (y 220) and dragged onto the canvas at 500,1000.
