@@ -122,7 +122,7 @@ public class DiamondMandalaDrawer : MasterMandalaDrawer, IDrawer
                 g.GetComponent<MeshRenderer>().sortingOrder = 1;
                 g.layer = LayerMask.NameToLayer("CreatedColoringPage");
             }
-            Singleton<MandalaCreator>.Instance.adLinePoints(linePoints[lineCounter]);
+            Singleton<MandalaCreator>.Instance.addLinePoints(linePoints[lineCounter]);
         }
 
         setLinesToCorrectPosition();

@@ -316,12 +316,12 @@ public class InitColoringpageIndex : Singleton<InitColoringpageIndex>
 
                     if (!categoryPanels.ContainsKey(myDesignsCategoryName))
                     {
-                        adCategory(myDesignsCategoryName, sprite);
+                        addCategory(myDesignsCategoryName, sprite);
                     }
                     // Strips the 10-character suffix "_thumb.png" to get the design's name, e.g.
                     // "abc_thumb.png" becomes "abc". This assumes every key containing "_thumb"
                     // ends in exactly that suffix; any other ending would cut the name wrongly.
-                    AdColoringPageThumbnail(sprite, item.Key.Substring(0, item.Key.Length - 10), categoryPanels[myDesignsCategoryName].transform.GetChild(1).gameObject, true);
+                    AddColoringPageThumbnail(sprite, item.Key.Substring(0, item.Key.Length - 10), categoryPanels[myDesignsCategoryName].transform.GetChild(1).gameObject, true);
                 }
             }
         }
@@ -340,22 +340,22 @@ public class InitColoringpageIndex : Singleton<InitColoringpageIndex>
                         {
                             if (!categoryPanels.ContainsKey(newColoringPagesCategoryName))
                             {
-                                adCategory(newColoringPagesCategoryName, ColoringTexture as Sprite);
+                                addCategory(newColoringPagesCategoryName, ColoringTexture as Sprite);
                                 // The New category is created lazily when its first page is found,
                                 // and is then moved to the front of the category overview.
                                 categoryThumbnails[newColoringPagesCategoryName].transform.SetAsFirstSibling();
                             }
 
-                            AdColoringPageThumbnail(ColoringTexture as Sprite, ColoringTexture.name, categoryPanels[newColoringPagesCategoryName].transform.GetChild(1).gameObject, false);
+                            AddColoringPageThumbnail(ColoringTexture as Sprite, ColoringTexture.name, categoryPanels[newColoringPagesCategoryName].transform.GetChild(1).gameObject, false);
                         }
                         else
                         {
                             if (!categoryPanels.ContainsKey(item.Value))
                             {
-                                adCategory(item.Value, ColoringTexture as Sprite);
+                                addCategory(item.Value, ColoringTexture as Sprite);
                             }
 
-                            AdColoringPageThumbnail(ColoringTexture as Sprite, ColoringTexture.name, categoryPanels[item.Value].transform.GetChild(1).gameObject, false);
+                            AddColoringPageThumbnail(ColoringTexture as Sprite, ColoringTexture.name, categoryPanels[item.Value].transform.GetChild(1).gameObject, false);
                         }
                         // Only the first resource whose name matches is used per entry, so
                         // duplicate names in Resources add a single thumbnail.
@@ -370,9 +370,9 @@ public class InitColoringpageIndex : Singleton<InitColoringpageIndex>
         Resources.UnloadUnusedAssets();
     }
     /// <summary>
-    /// AD a category panel.
+    /// Add a category panel.
     /// </summary>
-    private void adCategory(string name, Sprite thumbSprite)
+    private void addCategory(string name, Sprite thumbSprite)
     {
         int ImageChildIndex = 0;
         categoryThumbnails[name] = Instantiate(CategoryThumbPrefab);
@@ -536,7 +536,7 @@ public class InitColoringpageIndex : Singleton<InitColoringpageIndex>
         {
             if (!isColoringPageStillBlocked(listColoringPageSprite.name))
             {
-                AdColoringPageThumbnail(listColoringPageSprite, listColoringPageSprite.name, ClearColoringpageLayoutGroup, listColoringPageSprite.name.StartsWith(Singleton<SaveLoad>.Instance.SubDirectoryCreatedMandalaCleanPage));
+                AddColoringPageThumbnail(listColoringPageSprite, listColoringPageSprite.name, ClearColoringpageLayoutGroup, listColoringPageSprite.name.StartsWith(Singleton<SaveLoad>.Instance.SubDirectoryCreatedMandalaCleanPage));
 
                 // Only pages in a release batch can show the new label.
                 if (SettingsTheme.ColoringPagesInBatch.ContainsKey(listColoringPageSprite.name))
@@ -555,7 +555,7 @@ public class InitColoringpageIndex : Singleton<InitColoringpageIndex>
     /// <summary>
     /// Creating a clear of saved thumnail clear coloringpages.
     /// </summary>
-    private void AdColoringPageThumbnail(Sprite thumbSprite, string name, GameObject parentObject, bool isCreateMandala)
+    private void AddColoringPageThumbnail(Sprite thumbSprite, string name, GameObject parentObject, bool isCreateMandala)
     {
         int ImageChildIndex = 0; //0 is image.
         int NewTextImageIndex = 1;
@@ -596,7 +596,7 @@ public class InitColoringpageIndex : Singleton<InitColoringpageIndex>
     /// Add when user created mandala back to index.
     /// </summary>
     /// <param name="name"></param>
-    public void AdCreatedMandalaToIndex(string name)
+    public void AddCreatedMandalaToIndex(string name)
     {
         Texture2D tex = Singleton<SaveLoad>.Instance.GetTextureFromDisk(name + "_thumb.png");
         Sprite sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
@@ -604,7 +604,7 @@ public class InitColoringpageIndex : Singleton<InitColoringpageIndex>
         {
             if (!categoryPanels.ContainsKey(myDesignsCategoryName))
             {
-                adCategory(myDesignsCategoryName, sprite);
+                addCategory(myDesignsCategoryName, sprite);
                 // My Designs goes to the front, then New is moved ahead of it, so New ends up
                 // first and My Designs second.
                 categoryThumbnails[myDesignsCategoryName].transform.SetAsFirstSibling(); //Make it first sibling
@@ -618,11 +618,11 @@ public class InitColoringpageIndex : Singleton<InitColoringpageIndex>
                 //Set the thumbnail of category again in order to come first in coloringpage overview.
                 categoryThumbnails[myDesignsCategoryName].transform.GetChild(0).gameObject.GetComponent<Image>().sprite = sprite;
             }
-            AdColoringPageThumbnail(sprite, name, categoryPanels[myDesignsCategoryName].transform.GetChild(1).gameObject, true);
+            AddColoringPageThumbnail(sprite, name, categoryPanels[myDesignsCategoryName].transform.GetChild(1).gameObject, true);
         }
         else
         {
-            AdColoringPageThumbnail(sprite, name, ClearColoringpageLayoutGroup, true);
+            AddColoringPageThumbnail(sprite, name, ClearColoringpageLayoutGroup, true);
             CleanColoringPagesScrollRect.normalizedPosition = new Vector2(0, 1); //Set the position at top.            
         }
         // The new design is placed before the existing thumbnails in whichever container it was
@@ -728,7 +728,7 @@ public class InitColoringpageIndex : Singleton<InitColoringpageIndex>
         foreach (KeyValuePair<string, DateTime> item in CleanFiles.OrderByDescending(p => p.Value))
         {
             // Saved drawing keys are cut by 10 characters as well, e.g. "x_total.png" becomes "x".
-            // AdSavedThumb then appends "_total.png" and "_share.png" to this name, so the suffix
+            // AddSavedThumb then appends "_total.png" and "_share.png" to this name, so the suffix
             // length must stay at 10.
             name = item.Key.Substring(0, item.Key.Length - 10);
             
@@ -737,19 +737,19 @@ public class InitColoringpageIndex : Singleton<InitColoringpageIndex>
             // type.
             if (name.Contains(Singleton<SaveLoad>.Instance.SubDirectoryMystery))
             {
-                AdSavedThumb(name, ColoringPageTypes.LoadedMysteryPage, false);
+                AddSavedThumb(name, ColoringPageTypes.LoadedMysteryPage, false);
             }
             else if (name.Contains(Singleton<SaveLoad>.Instance.SubDirectoryClear))
             {
-                AdSavedThumb(name, ColoringPageTypes.LoadedClearPage, false);
+                AddSavedThumb(name, ColoringPageTypes.LoadedClearPage, false);
             }
             else if (name.Contains(Singleton<SaveLoad>.Instance.SubDirectoryCreatedMandalaColoredPage) || name.Contains(Singleton<SaveLoad>.Instance.SubDirectoryCreatedMandalaCleanPage))
             {
-                AdSavedThumb(name, ColoringPageTypes.ColoredLoadedMandala, false);
+                AddSavedThumb(name, ColoringPageTypes.ColoredLoadedMandala, false);
             }
             else
             {                
-                AdSavedThumb(name, ColoringPageTypes.LoadedColoringPage, false);
+                AddSavedThumb(name, ColoringPageTypes.LoadedColoringPage, false);
             }            
         }
         SavedDrawingsScrollBox.SetActive(true);
@@ -770,7 +770,7 @@ public class InitColoringpageIndex : Singleton<InitColoringpageIndex>
     /// <param name="naam">Name of created drawing.</param>
     /// <param name="type">Type of saved drawing.</param>
     /// <param name="addedAfterSave">Flag to see if added after save.</param>
-    public void AdSavedThumb(string naam, ColoringPageTypes type, bool addedAfterSave)
+    public void AddSavedThumb(string naam, ColoringPageTypes type, bool addedAfterSave)
     {
         //Adding the sprite.
         currentTexture = Singleton<SaveLoad>.Instance.GetTextureFromDisk(naam + "_total.png");

@@ -55,7 +55,7 @@ public class MandalaCreator : Singleton<MandalaCreator>
         DrawerMain.Instance.addToUndoStack(new UndoStackObject(UndoAction.RemoveSymmetryLines, firstPartOfLineName, numberOfLines, mandalaLinePoints.Count, false));
     }
 
-    public void adLinePoints(List<Vector3> points)
+    public void addLinePoints(List<Vector3> points)
     {
         mandalaLinePoints.Add(points);
     }

@@ -259,7 +259,7 @@ public class SaveLoad : Singleton<SaveLoad> {
 
 			if (coloringPage.CurrentType == ColoringPageTypes.CleanClearPage || coloringPage.CurrentType == ColoringPageTypes.CleanColoringPage || coloringPage.CurrentType == ColoringPageTypes.CleanMysteryPage || coloringPage.CurrentType == ColoringPageTypes.CleanCreatedMandala || coloringPage.CurrentType == ColoringPageTypes.CleanLoadedMandala) {
 				
-				InitColoringpageIndex.instance.AdSavedThumb (directoryFileName, Coloring.Instance.CurrentType, true);
+				InitColoringpageIndex.instance.AddSavedThumb (directoryFileName, Coloring.Instance.CurrentType, true);
 			} else //only update thumb
 				coloringPage.CurrentThumbnailObject.transform.Find ("ClearColoringpageImage").gameObject.GetComponent<Image> ().sprite.texture.LoadImage (UnifiedIO.File.ReadBytes (directoryFileName + "_total.png"));
 
@@ -449,7 +449,7 @@ public class SaveLoad : Singleton<SaveLoad> {
 		System.GC.Collect ();
 
 
-		InitColoringpageIndex.instance.AdCreatedMandalaToIndex (naam);
+		InitColoringpageIndex.instance.AddCreatedMandalaToIndex (naam);
 
 		savingCamera.cullingMask = oldCullingMask;
 
