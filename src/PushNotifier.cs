@@ -23,15 +23,15 @@ public class PushNotifier : MonoBehaviour {
 			// new-page batch ones.
 			AndroidNotifications.cancelAll();
 				
-			TimeSpan period1 = new TimeSpan (24, 0, 0);
-			TimeSpan period4 = new TimeSpan (168, 0, 0);
+			TimeSpan oneDay = new TimeSpan (24, 0, 0);
+			TimeSpan oneWeek = new TimeSpan (168, 0, 0);
 
 			NotificationBuilder builder = new NotificationBuilder (
 				                              0, 
 				                              SettingsTheme.AppName, 
 				                              SettingsLocale.PushText1 );
 
-			builder.setDelay (period1)
+			builder.setDelay (oneDay)
 				.setLargeIcon ("app_icon")
 				.setSmallIcon ("ic_stat_action_favorite_outline")
 				.setColor ("#191AB5FF")
@@ -43,7 +43,7 @@ public class PushNotifier : MonoBehaviour {
 			// Reusing the builder with a new id and delay schedules a second reminder after 168
 			// hours without overwriting the first one, which keeps id 0.
 			builder.setId(2);
-			builder.setDelay (period4);
+			builder.setDelay (oneWeek);
 
 			AndroidNotifications.scheduleNotification (builder.build());
 		

@@ -494,9 +494,9 @@ public class SaveLoad : Singleton<SaveLoad> {
 
 	public Texture2D GetTextureFromDisk(string FileNaam) {
 		//Load screenshot
-		Texture2D tex70_70 = new Texture2D(1,1,TextureFormat.ARGB32, false);
-		tex70_70.LoadImage(UnifiedIO.File.ReadBytes(FileNaam));
-		return tex70_70;
+		Texture2D texture = new Texture2D(1,1,TextureFormat.ARGB32, false);
+		texture.LoadImage(UnifiedIO.File.ReadBytes(FileNaam));
+		return texture;
 	}
 
 	public void DrawDrawingOnCanvas(string naam) {

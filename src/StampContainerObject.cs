@@ -64,13 +64,13 @@ public class StampContainerObject : MonoBehaviour {
 		
 		// Saves with a rotation use stored sizes as they are; saves without one are scaled up
 		// below.
-		bool wasWhole = pRZ.HasValue;
+		bool hasRotation = pRZ.HasValue;
 
 
 		stampImage.sprite = GetSprite(pName);
 		stamp.SortingOrder = pSortingOrder;
 		
-		rectTransform.eulerAngles = new Vector3(0, 0, wasWhole ? pRZ.Value : 0);
+		rectTransform.eulerAngles = new Vector3(0, 0, hasRotation ? pRZ.Value : 0);
 		
 		rectTransform.localScale = Vector3.one;
 		
@@ -85,7 +85,7 @@ public class StampContainerObject : MonoBehaviour {
 		
 		stamp.LoadedSizeDelta = new Vector2(pW, pH);
 		
-		if (!wasWhole)
+		if (!hasRotation)
 		{
 			// Sizes from saves without rotation grow with screen height: at 1000 px the factor is
 			// 2 * 1.5 = 3.
