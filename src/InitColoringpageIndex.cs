@@ -544,7 +544,7 @@ public class InitColoringpageIndex : Singleton<InitColoringpageIndex>
                     //Activate new coloring page text.
                     if(isColoringPageNew(listColoringPageSprite.name))
                     {
-                        coloringThumbNails[listColoringPageSprite.name].transform.transform.GetChild(NewTextImageIndex).gameObject.SetActive(true);
+                        coloringThumbNails[listColoringPageSprite.name].transform.GetChild(NewTextImageIndex).gameObject.SetActive(true);
                     }
                 }
             }
@@ -808,13 +808,13 @@ public class InitColoringpageIndex : Singleton<InitColoringpageIndex>
             savedDrawingThumbnails[naam].GetComponent<LayoutElement>().minWidth = 424f;            
             // The simple theme uses a fixed width of 424 and derives the height from the aspect
             // ratio. For example, an 800x600 texture gives a minHeight of 318.
-            savedDrawingThumbnails[naam].GetComponent<LayoutElement>().minHeight = ((float)currentSprite.texture.height / (float)currentSprite.texture.width) * 424f;
+            savedDrawingThumbnails[naam].GetComponent<LayoutElement>().minHeight = ((float)currentSprite.texture.height / currentSprite.texture.width) * 424f;
         }
         else
         {
             // In other themes the width follows the aspect ratio at the saved thumbnail height.
             // For example, 800x600 at 170 gives about 226.7.
-            savedDrawingThumbnails[naam].GetComponent<LayoutElement>().minWidth = (float)currentSprite.texture.width / (float)currentSprite.texture.height * savedPageThumbHeight;
+            savedDrawingThumbnails[naam].GetComponent<LayoutElement>().minWidth = (float)currentSprite.texture.width / currentSprite.texture.height * savedPageThumbHeight;
         }
         //Deactivate sharing when not ready.        
         if (!UnifiedIO.File.Exists(naam + "_share.png"))

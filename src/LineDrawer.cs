@@ -576,7 +576,7 @@ public class LineDrawer : MonoBehaviour, IDrawer  {
 		// of this spline call with the new colour.
 		for(int i = 1; i <= noOfSegmentsTillNextPoint; i++)
 		{
-			float t = (float)i / (float)noOfSegmentsTillNextPoint;
+			float t = (float)i / noOfSegmentsTillNextPoint;
 			rainbowColors[startID + i-1] = Color32.Lerp(oldRainbowColor, newRainbowColor, t);
 		}
 

@@ -656,7 +656,7 @@ public class SaveLoad : Singleton<SaveLoad> {
 
 		//first save the selected things (not a childobject of stampContainerParent)
 		foreach (GameObject GO in GameObject.FindGameObjectsWithTag("StampObject")) {
-			Transform TR = GO.gameObject.GetComponent<Transform>();
+			Transform TR = GO.transform;
 			SpriteRenderer SR = TR.GetComponent<SpriteRenderer>();
 
 			pStampObjects.Add(new StampSaveObject(TR.position.x, TR.position.y, TR.localScale.x, TR.localScale.y, TR.eulerAngles.z, 1f, 1f, SR.sprite.name, SR.sortingOrder));

@@ -257,12 +257,9 @@ public class StampManager : Singleton<StampManager>
         float sizeDeltaBoundaryForScreen = Screen.height * touchBorder;
         // This edits the prefab asset that later stamps are instantiated from, so only stamps
         // created after Start get the adjusted handles.
-        GameObject g = stampContainerPrefab;
         //we assert that the object at this standard location is rect that needs adjustment
-        for (int i = 0; i < g.transform.GetChild(0).childCount; i++)
-            g.transform.GetChild(0).GetChild(i).gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(sizeDeltaBoundaryForScreen, sizeDeltaBoundaryForScreen);
-
-        stampContainerPrefab = g;
+        for (int i = 0; i < stampContainerPrefab.transform.GetChild(0).childCount; i++)
+            stampContainerPrefab.transform.GetChild(0).GetChild(i).gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(sizeDeltaBoundaryForScreen, sizeDeltaBoundaryForScreen);
     }
 
     #endregion methods

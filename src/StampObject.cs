@@ -215,7 +215,7 @@ public class StampObject : MonoBehaviour
         {
             // The handle angle offset is subtracted so the stamp keeps its rotation at the moment
             // of grabbing instead of snapping its x axis toward the cursor.
-            rotationVector = (Vector2)(Input.mousePosition - stampContainer.transform.position);
+            rotationVector = Input.mousePosition - stampContainer.transform.position;
 
             // Rotate stamp around its center and make it point towards the mouse cursor
             stampContainerRect.eulerAngles = new Vector3(0, 0, Mathf.Atan2(rotationVector.y, rotationVector.x) * RadiansToDegrees - toolAngle);
@@ -246,8 +246,7 @@ public class StampObject : MonoBehaviour
     //gets the distance from the touch point to the stamp in screenCoordinate space
     private Vector2 GetVectorFromStampToMouse()
     {
-        Vector3 tempDistVec = (Input.mousePosition - stampContainer.transform.position);
-        return new Vector2(tempDistVec.x, tempDistVec.y);
+        return Input.mousePosition - stampContainer.transform.position;
     }
 
     //Called externally with SetStampContainerPosition(pCurrentInputPosition), when user drags the stamp around

@@ -34,8 +34,7 @@ public class StampSelectionButton : MonoBehaviour, IPointerExitHandler, IPointer
 
     public void OnPointerDown(PointerEventData eventData)
     {
-        var pStampSelectionManager = Singleton<StampManager>.Instance;
-        pStampSelectionManager.DeactivateStampEditMode();
+        Singleton<StampManager>.Instance.DeactivateStampEditMode();
         buttonTouched = true;
     }
 
@@ -64,10 +63,9 @@ public class StampSelectionButton : MonoBehaviour, IPointerExitHandler, IPointer
 
     private void handleButtonSelected()
     {
-        DrawerMain pDrawMain = Singleton<DrawerMain>.Instance;
         // Turning the Toggle on runs its own onValueChanged listeners.
         gameObject.GetComponent<UnityEngine.UI.Toggle>().isOn = true;
-        pDrawMain.StampMotherTouched = true;
+        Singleton<DrawerMain>.Instance.StampMotherTouched = true;
         stampDrawer.StampMother = gameObject;
         // Cleared so a later exit without a new press doesn't select again.
         buttonTouched = false;
