@@ -296,7 +296,7 @@ public class SaveLoad : Singleton<SaveLoad> {
 		MandalaCreator.Instance.ShowHelperLines (false); //turn off helperlines when saving
 
 		// Thumbs are a third of the canvas in each direction; 1080x1500 becomes 360x500.
-		int ScaleFactor = 3;
+		int ScaleFactor = ThumbScaleFactor;
 
 		int newPicWidth = Mathf.FloorToInt(canvasSizeX / ((float) ScaleFactor));
 		int newPicHeight = Mathf.FloorToInt(canvasSizeY / ((float) ScaleFactor));
@@ -383,7 +383,7 @@ public class SaveLoad : Singleton<SaveLoad> {
 	}
 	public void SaveCreatedMandala(string naam) { //called when saving a created mandala
 
-		int ScaleFactor = 3;
+		int ScaleFactor = ThumbScaleFactor;
 		// Smaller screens get a factor of 2; a height of 1000 with a canvas width of 720 gives a
 		// 360 px wide thumb.
 		if (Screen.height < 1200) {

@@ -89,7 +89,7 @@ public class StampObject : MonoBehaviour
 
 
     // Angle between the tool handle and center of the stamp
-    private float toolAngle, RadiansToDegrees = 57.2957795f;
+    private float toolAngle;
 
     // To clamp the stamp's size
     [Header("Stamp's size = Percentage of Screen.Height")]
@@ -218,7 +218,7 @@ public class StampObject : MonoBehaviour
             rotationVector = Input.mousePosition - stampContainer.transform.position;
 
             // Rotate stamp around its center and make it point towards the mouse cursor
-            stampContainerRect.eulerAngles = new Vector3(0, 0, Mathf.Atan2(rotationVector.y, rotationVector.x) * RadiansToDegrees - toolAngle);
+            stampContainerRect.eulerAngles = new Vector3(0, 0, Mathf.Atan2(rotationVector.y, rotationVector.x) * Mathf.Rad2Deg - toolAngle);
 
             // Resize stamp
             resizeDifference = GetVectorFromStampToMouse();
